@@ -96,6 +96,7 @@ static class OrbitApply {
     // Any "..", drive colon or leading slash is refused outright, even where the resolved path
     // would stay inside the root.
     if (rel.Contains("..") || rel.Contains(":") || rel.StartsWith("/")) throw new Exception("Onveilig pad: " + rel);
+    root = Path.GetFullPath(root);
     var full = Path.GetFullPath(Path.Combine(root, rel.Replace('/', '\\')));
     if (!full.StartsWith(root, StringComparison.OrdinalIgnoreCase)) throw new Exception("Pad buiten map: " + rel);
     return full;
@@ -169,7 +170,7 @@ static class OrbitApply {
       // Quotes inside an argument are removed, because they would break the quoting around it.
       foreach (var arg in args) quoted.Add("\"" + arg.Replace("\"", "") + "\"");
       Process.Start(new ProcessStartInfo(exe, string.Join(" ", quoted)) {
-        UseShellExecute = false, WorkingDirectory = install
+        UseShellExecute = false, WorkingDirectory = Path.GetFullPath(install)
       });
     } catch { /* dan moet de gebruiker Orbit zelf starten */ }
   }
