@@ -32,7 +32,7 @@ public class SetupTests : IDisposable {
     using (var window = new SetupWindow(null)) {
       window.Languages.SelectedIndex = Array.FindIndex(Localization.Choices, c => c[0] == "de");
       Assert.Equal("de", Localization.Language);
-      Assert.Equal("Mach Platz für\ndeinen nächsten Bot.", window.Welcome.Controls[0].Text);
+      Assert.Equal("Dein Bot.\nDeine Regeln.", window.Headline.Text);
       Assert.Equal("Orbit installieren  →", window.Install.Text);
       Assert.Equal("Ich stimme den Vorschaubedingungen zu.", window.Terms.Text);
       Assert.Equal("01 / WILLKOMMEN", window.Step.Text);
