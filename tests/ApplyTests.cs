@@ -54,7 +54,7 @@ public class ApplyTests : IDisposable {
     var name = "OrbitTest-" + Guid.NewGuid().ToString("N");
     using (var key = Registry.CurrentUser.CreateSubKey(entries + "\\" + name)) key.SetValue("InstallLocation", Install);
     try {
-      Assert.Equal(0, Apply("version\t9.8.7", "arg\t--first", "arg\ttwo words", "copy\ta.txt", "copy\tsub/b.txt", "delete\tgone.txt"));
+      Assert.Equal(0, Apply("version\t9.8.7", "arg\t--first", "arg\ttwo words", "arg\tC:\\Orbit\\", "copy\ta.txt", "copy\tsub/b.txt", "delete\tgone.txt"));
       using (var key = Registry.CurrentUser.OpenSubKey(entries + "\\" + name)) Assert.Equal("9.8.7", key.GetValue("DisplayVersion"));
     } finally { Registry.CurrentUser.DeleteSubKeyTree(entries + "\\" + name); }
     Assert.Equal(new[] { "success", "3 bestanden bijgewerkt." }, Result().Take(2));
@@ -63,7 +63,7 @@ public class ApplyTests : IDisposable {
     Assert.False(File.Exists(Path.Combine(Install, "gone.txt")));
     Assert.Equal("old a", Read("stage", "backup", "a.txt"));
     Assert.Equal("old gone", Read("stage", "backup", "gone.txt"));
-    Assert.Equal(new[] { "--first", "two words", "--updated" }, Restarted());
+    Assert.Equal(new[] { "--first", "two words", @"C:\Orbit\", "--updated" }, Restarted());
   }
 
   [Theory]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 /// Leest het plan dat de updater heeft gemaakt, wacht tot de oude Orbit is afgelopen, zet de
@@ -167,8 +168,9 @@ static class OrbitApply {
     if (exe == "" || !File.Exists(exe)) return;
     try {
       var quoted = new List<string>();
-      // Quotes inside an argument are removed, because they would break the quoting around it.
-      foreach (var arg in args) quoted.Add("\"" + arg.Replace("\"", "") + "\"");
+      // Quotes inside an argument are removed, because they would break the quoting around it, and
+      // trailing backslashes are doubled, so that they don't escape the closing quote.
+      foreach (var arg in args) quoted.Add("\"" + Regex.Replace(arg.Replace("\"", ""), @"(\\+)\z", "$1$1") + "\"");
       Process.Start(new ProcessStartInfo(exe, string.Join(" ", quoted)) {
         UseShellExecute = false, WorkingDirectory = Path.GetFullPath(install)
       });
