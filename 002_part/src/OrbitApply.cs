@@ -59,9 +59,7 @@ static class OrbitApply {
           saved = Inside(backup, entry.Value);
           Directory.CreateDirectory(Path.GetDirectoryName(saved));
           if (File.Exists(saved)) File.Delete(saved);
-          var source = target;
-          var destination = saved;
-          Retry(() => File.Move(source, destination));
+          Retry(() => File.Move(target, saved));
         }
         // Recorded before the new file is moved in, so a failed copy still gets its old file
         // restored.
@@ -70,9 +68,7 @@ static class OrbitApply {
         if (entry.Key == "copy") {
           var source = Inside(stage + "files\\", entry.Value);
           Directory.CreateDirectory(Path.GetDirectoryName(target));
-          var from = source;
-          var to = target;
-          Retry(() => File.Move(from, to));
+          Retry(() => File.Move(source, target));
         }
       }
     } catch (Exception e) {
